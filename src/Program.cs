@@ -60,7 +60,7 @@ namespace ClearSkuImages
                     {
                         // MoveTo throws if a file with this name already exists in the archive,
                         // stopping the run.
-                        imgfile.MoveTo(exePath + "archive\\" + imgfile.Name);
+                        imgfile.MoveTo(Path.Combine(exePath, "archive", imgfile.Name));
                         Console.WriteLine("archived " + imgfile.Name);
                     }
                 }
