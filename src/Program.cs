@@ -56,10 +56,10 @@ namespace ClearSkuImages
                         }                        
                     }
 
-                    if (!isFound)
+                    // An image whose name already stands in the archive is left in place,
+                    // so the archived copy is kept and the run goes on.
+                    if (!isFound && !File.Exists(Path.Combine(exePath, "archive", imgfile.Name)))
                     {
-                        // MoveTo throws if a file with this name already exists in the archive,
-                        // stopping the run.
                         imgfile.MoveTo(Path.Combine(exePath, "archive", imgfile.Name));
                         Console.WriteLine("archived " + imgfile.Name);
                     }

@@ -37,6 +37,6 @@ check job 'AB1\nCD2\n' 'AB1-front.jpg ab12.jpg cd2.jpg notes.txt | ZZ9.jpg old.j
     AB1-front.jpg ab12.jpg cd2.jpg ZZ9.jpg old.jpg notes.txt
 check empty-list '' 'ZZ9.jpg |  | Successfully. | ok' ZZ9.jpg
 check after-blank-line 'AB1\n\nCD2\n' 'AB1.jpg | CD2.jpg | Successfully. archived CD2.jpg | ok' AB1.jpg CD2.jpg
-check already-archived 'AB1\n' 'ZZ9.jpg | ZZ9.jpg |  | error' archive/ZZ9.jpg ZZ9.jpg
+check already-archived 'AB1\n' 'ZZ9.jpg | ZZ9.jpg old.jpg | Successfully. archived old.jpg | ok' archive/ZZ9.jpg ZZ9.jpg old.jpg
 echo "$passed passed, $failed failed"
 [ $failed = 0 ]
