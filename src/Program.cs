@@ -58,9 +58,10 @@ namespace ClearSkuImages
 
                     // An image whose name already stands in the archive is left in place,
                     // so the archived copy is kept and the run goes on.
-                    if (!isFound && !File.Exists(Path.Combine(exePath, "archive", imgfile.Name)))
+                    string archivedPath = Path.Combine(exePath, "archive", imgfile.Name);
+                    if (!isFound && !File.Exists(archivedPath))
                     {
-                        imgfile.MoveTo(Path.Combine(exePath, "archive", imgfile.Name));
+                        imgfile.MoveTo(archivedPath);
                         Console.WriteLine("archived " + imgfile.Name);
                     }
                 }
